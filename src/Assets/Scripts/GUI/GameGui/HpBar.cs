@@ -1,0 +1,38 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Assets.Scripts.GUI.GameGui
+{
+    public class HpBar : MonoBehaviour
+    {
+        public Slider HpSlider; 
+
+        private GameGUIManager guiManager;
+        private void Start()
+        {
+            // Without a GUI manager in the scene the bar stays unbound and keeps its scene values.
+            guiManager = FindObjectOfType<GameGUIManager>();
+            if (guiManager == null)
+                return;
+
+            var playerGuiManager = guiManager.GetPlayerGUIInterface<IGUIPlayerHealth>();
+            playerGuiManager.OnHealthChanged += playerGuiManager_OnHealthChanged;
+            this.UpdateHealth(playerGuiManager);
+        }
+
+        private void playerGuiManager_OnHealthChanged(IGUIPlayerHealth obj)
+        {
+            this.UpdateHealth(obj);
+        }
+
+        /// <summary>
+        /// Maximum is set before value so the slider does not clamp the new value against the old
+        /// maximum.
+        /// </summary>
+        private void UpdateHealth(IGUIPlayerHealth obj)
+        {
+            this.HpSlider.maxValue = obj.MaxHitPoints;
+            this.HpSlider.value = obj.HitPoints;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Receives the main action input.
+/// </summary>
+public interface IActionInputReceiver
+{
+	void OnAction();
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class ParticleDeleter : MonoBehaviour {
+
+	ParticleSystem system;
+	// Use this for initialization
+	void Start () {
+		system = this.particleSystem;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// Removes the whole object once the system and its particles have finished.
+		if (!system.IsAlive())
+		{
+			Destroy(this.gameObject);
+		}
+	}
+}
