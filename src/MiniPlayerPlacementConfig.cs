@@ -14,7 +14,7 @@ public enum PlayerNumber
 
 public enum PlayerState
 {
-	Regular, NotInGame, Upgrading, Repairing, ChangingType, Destroyed
+	ReadyForGame, NotInGame, Upgrading, Repairing, ChangingType, Destroyed
 }
 
 /// <summary>
