@@ -132,5 +132,5 @@ public static class Program
     /// <summary>Distance from the master and angle, counter-clockwise from up.</summary>
     static string Place(Component c) => $"{c.transform.position.magnitude:F1} @ {Angle(c.transform.position):F0}°";
 
-    static float Angle(Vector3 v) => (Mathf.Atan2(-v.x, v.y) * Mathf.Rad2Deg + 360) % 360;
+    public static float Angle(Vector3 v) => (Mathf.Atan2(-v.x, v.y) * Mathf.Rad2Deg + 360) % 360;
 }

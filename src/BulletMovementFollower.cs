@@ -16,7 +16,9 @@ public class BulletMovementFollower : BulletMovement
 
         if (target != null)
         {
-            transform.rotation.SetLookRotation(Vector3.back, target.transform.position);
+            var rotation = transform.rotation;
+            rotation.SetLookRotation(Vector3.back, target.transform.position);
+            transform.rotation = rotation;
         }
 
         base.Update();

@@ -49,12 +49,6 @@ public class BodyComponent : MonoBehaviour, IDamageReceiver
 /// </summary>
 public class EnemyBody : BodyComponent
 {
-    // Start is called before the first frame update
-    void Start()
-    {
-
-    }
-
     // Update is called once per frame
     void Update()
     {

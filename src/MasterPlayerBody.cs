@@ -25,4 +25,15 @@ if (OnHealthChanged != null) OnHealthChanged(this);
 if (OnHealthChanged != null) OnHealthChanged(this);
         }
     }
+
+    /// <summary>
+    /// Game over: the music stops for good and the explosion plays before the ship dies.
+    /// </summary>
+    public override void OnDeath()
+    {
+        AudioManager.GetInstance().IsPlayerMasterAlive = false;
+        AudioManager.GetInstance().TurnOffBgMusic();
+        PartcileManager.GetInstance().GameOverExplosion();
+        base.OnDeath();
+    }
 }

@@ -180,11 +180,16 @@ public class MiniPlayersManager : MonoBehaviour, IGUIPlayersOperations, IGUIPlay
     {
         if (!CanUpgradePlayer(number)) return;
 
-        // Set before the hangar call and cleared only by the callback after the ship is shown
-        // again. This keeps it to one operation at a time.
+        // Set before the hangar call and cleared by the callback after the ship is shown again,
+        // or at once when the hangar refuses. This keeps it to one operation at a time.
+        var state = GetPlayer(number).State;
         IsOperationOngoing = true;
         GetPlayer(number).State = PlayerState.Upgrading;
-        hangar.PerformOperationOnPlayer(number, UpdateCoroutine(number), (player) => IsOperationOngoing = false);       
+        if (!hangar.PerformOperationOnPlayer(number, UpdateCoroutine(number), (player) => IsOperationOngoing = false))
+        {
+            GetPlayer(number).State = state;
+            IsOperationOngoing = false;
+        }
     }
 
     /// <summary>
@@ -225,12 +230,17 @@ public class MiniPlayersManager : MonoBehaviour, IGUIPlayersOperations, IGUIPlay
     {
         if (!CanHealPlayer(number)) return;
 
+        var state = GetPlayer(number).State;
         IsOperationOngoing = true;
 
         GetPlayer(number).State = PlayerState.Repairing;
   
         var player = GetPlayer(number);
-        hangar.PerformOperationOnPlayer(number, HealCoroutine(number), (p) => IsOperationOngoing = false);
+        if (!hangar.PerformOperationOnPlayer(number, HealCoroutine(number), (p) => IsOperationOngoing = false))
+        {
+            player.State = state;
+            IsOperationOngoing = false;
+        }
     }
 
     /// <summary>
@@ -253,6 +263,7 @@ public class MiniPlayersManager : MonoBehaviour, IGUIPlayersOperations, IGUIPlay
         }
 
         player.IsInGame = true;
+        player.State = PlayerState.ReadyForGame;
     }
 
 
@@ -260,9 +271,14 @@ public class MiniPlayersManager : MonoBehaviour, IGUIPlayersOperations, IGUIPlay
     {
         if (!CanChangePlayerClass(number)) return;
 
+        var state = GetPlayer(number).State;
         IsOperationOngoing = true;
         GetPlayer(number).State = PlayerState.ChangingType;
-        hangar.PerformOperationOnPlayer(number, ChangeStateCoroutine(number, type), (player) => IsOperationOngoing = false);    
+        if (!hangar.PerformOperationOnPlayer(number, ChangeStateCoroutine(number, type), (player) => IsOperationOngoing = false))
+        {
+            GetPlayer(number).State = state;
+            IsOperationOngoing = false;
+        }
     }
 
     /// <summary>
