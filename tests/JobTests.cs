@@ -226,6 +226,7 @@ public class JobTests : GameTest
     {
         Launch(1);
         Run("click P1");
+        Assert.False(Scene.Upgrades[0].HealButton.interactable);
         Assert.True(Scene.Upgrades[0].UpgradeButton.interactable);
         Run("click P1Upgrade");
         Assert.Equal(PlayerState.Upgrading, Data(1).State);
