@@ -26,25 +26,26 @@ namespace UnityEngine
             ignored[layer1, layer2] = ignored[layer2, layer1] = ignore;
 
         public static Collider2D[] OverlapCircleAll(Vector2 point, float radius, int layerMask) =>
-            Colliders().Where(c => (layerMask & 1 << c.gameObject.layer) != 0 && Overlap(c, point, radius)).ToArray();
+            Circles().Where(c => (layerMask & 1 << c.collider.gameObject.layer) != 0 && Overlap(c, (point, radius))).Select(c => c.collider).ToArray();
 
-        static List<Collider2D> Colliders() => Engine.objects.Where(o => o.activeInHierarchy)
-            .SelectMany(o => o.components.OfType<Collider2D>()).Where(c => c.enabled).ToList();
+        /// <summary>Each enabled collider on an active object with its world centre and radius.</summary>
+        static (Collider2D collider, Vector2 centre, float radius)[] Circles() => Engine.ActiveComponents().OfType<Collider2D>()
+            .Where(c => c.enabled).Select(c => (c, (Vector2)c.transform.position, c.WorldRadius)).ToArray();
 
-        static bool Overlap(Collider2D c, Vector2 point, float radius) =>
-            Vector3.Distance(new Vector2(c.transform.position.x, c.transform.position.y), point) <= c.WorldRadius + radius;
+        static bool Overlap((Collider2D, Vector2 centre, float radius) a, (Vector2 centre, float radius) b) =>
+            Vector3.Distance(a.centre, b.centre) <= a.radius + b.radius;
 
         /// <summary>Sends OnTriggerEnter2D to both objects when two colliders begin to overlap.</summary>
         internal static void Step()
         {
-            var colliders = Colliders();
+            var circles = Circles();
             var now = new HashSet<long>();
             var entered = new List<(Collider2D, Collider2D)>();
-            for (int i = 0; i < colliders.Count; i++)
-                for (int j = i + 1; j < colliders.Count; j++)
+            for (int i = 0; i < circles.Length; i++)
+                for (int j = i + 1; j < circles.Length; j++)
                 {
-                    Collider2D a = colliders[i], b = colliders[j];
-                    if (ignored[a.gameObject.layer, b.gameObject.layer] || !Overlap(a, b.transform.position, b.WorldRadius)) continue;
+                    Collider2D a = circles[i].collider, b = circles[j].collider;
+                    if (ignored[a.gameObject.layer, b.gameObject.layer] || !Overlap(circles[i], (circles[j].centre, circles[j].radius))) continue;
                     var key = (long)System.Math.Min(a.id, b.id) << 32 | (uint)System.Math.Max(a.id, b.id);
                     now.Add(key);
                     if (!touching.Contains(key)) entered.Add((a, b));
