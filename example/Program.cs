@@ -92,7 +92,7 @@ public static class Program
         var s = new StringBuilder();
         var master = Scene.Master;
         var manager = master.Manager;
-        s.AppendLine($"time {Time.time:F2} s, wave {Scene.Waves.CurrentWave}" + (master == null ? ", GAME OVER" : ""));
+        s.AppendLine($"time {Time.time:F2} s, wave {Scene.WaveText.text}" + (master == null ? ", GAME OVER" : ""));
         s.AppendLine($"master: HP {master.Body.HitPoints}/{master.Body.MaxHitPoints}, mana {master.CurrentMana}/{master.MaxMana}, money {master.CurrentMoney}, position {master.Movement.Position}");
         s.AppendLine($"HUD: HP bar {Scene.HpSlider.value}/{Scene.HpSlider.maxValue}, mana bar {Scene.ManaSlider.value}/{Scene.ManaSlider.maxValue}, money text \"{Scene.MoneyText.text}\", light {Scene.Light.color}, " +
             $"pause overlay {(Scene.Gui.BeerPauseCanvas.enabled ? "shown" : "hidden")}, hangar rotator {Angle(Scene.Rotator.up):F0}°");
@@ -114,7 +114,7 @@ public static class Program
             s.AppendLine(Scene.Classes[i].gameObject.activeSelf ? $" | classes: {shown?.name}" : " | classes closed");
         }
         var bodies = Object.FindObjectsOfType<EnemyBody>();
-        List(s, "enemies", bodies.Where(b => b.GetComponent<EnemySpawner>() == null), b => $"{b.name} HP {b.HitPoints}/{b.MaxHitPoints} at {Place(b)}");
+        List(s, "enemies", bodies.Where(b => b.GetComponent<EnemySpawner>() == null), b => $"{b.name} HP {b.HitPoints}/{b.MaxHitPoints} at {Place(b)} facing {Angle(b.transform.up):F0}°");
         List(s, "spawners", bodies.Where(b => b.GetComponent<EnemySpawner>() != null), b => $"{b.name} HP {b.HitPoints}/{b.MaxHitPoints} at {Place(b)}");
         List(s, "bullets", Object.FindObjectsOfType<BulletBase>(), b => $"{b.name} at {Place(b)} heading {Angle(b.transform.up):F0}°");
         List(s, "power-ups", Object.FindObjectsOfType<PowerUpBase>(), p => $"{p.name} at {Place(p)}");

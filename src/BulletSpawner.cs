@@ -26,7 +26,9 @@ public class BulletSpawner : MonoBehaviour
 
     private void UpdateMultipliers()
     {
-        // Multipliers are read once at Start, so later changes on the parents have no effect.
+        // Multipliers are read again before each shot, from 1, so changes on the parents such as a
+        // damage buff reach the next bullet.
+        bulletSpeedMultiplier = damageMultiplier = reloadSpeedMultiplier = 1;
         var component = GetComponentInParent<AttackComponent>();
         var bulletFormation = GetComponentInParent<BulletFormation>();
 
@@ -47,6 +49,7 @@ public class BulletSpawner : MonoBehaviour
 
     public void SpawnBullet()
     {
+        UpdateMultipliers();
         // With a reload multiplier of 0.5 and a delay of 0.5, the interval is 0.25 seconds.
         if (lastBulletSpawnTime + BulletSpawnDelay * reloadSpeedMultiplier < Time.time)
         {

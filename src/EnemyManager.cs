@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// Runs waves in a loop: each wave starts once every spawner from the previous one has died.
@@ -41,6 +42,8 @@ public class EnemyManager : MonoBehaviour
     private ParticleSystem vertexParticles;
     [SerializeField]
     private float VartexShowTime = 2f;
+    [SerializeField]
+    private Text WaveText;
 
     // Use this for initialization
     void Start()
@@ -97,7 +100,8 @@ public class EnemyManager : MonoBehaviour
 
     private void ShowWaveNumber(int number)
     {
-        
+        // Counted from 1 on the GUI, as the turret buttons count their slots.
+        WaveText.text = (number + 1).ToString();
     }
 
     private IEnumerator CreateVertex()

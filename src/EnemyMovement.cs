@@ -40,8 +40,8 @@ public class EnemyMovement : MonoBehaviour
             transform.position = Vector3.MoveTowards(transform.position, Vector3.zero, Mathf.Max(distanceToSubstract, 0));
         }
 
-        // Faces the origin; the +90 lines local up with the direction to the player.
-        var angle = Mathf.Atan2(-transform.position.y, -transform.position.x) * Mathf.Rad2Deg + 90;
+        // Faces the origin; the -90 lines local up with the direction to the player.
+        var angle = Mathf.Atan2(-transform.position.y, -transform.position.x) * Mathf.Rad2Deg - 90;
         transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
 
         // Sideways drift continues even at minimum distance, so enemies keep circling.

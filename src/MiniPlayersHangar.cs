@@ -119,9 +119,9 @@ public class MiniPlayersHangar : MonoBehaviour
     {
         var player = manager.GetPlayer(playerNumber);
 
-        // Refuses while the pivot is mid-move or the ship is out of the game. The caller then gets
-        // false, and no callback runs.
-        if (!player.PlayerPivot.IsReady || !player.IsInGame) return false; 
+        // Refuses while the pivot is mid-move or the ship is out of the game; the caller then gets
+        // false, and no callback runs. A destroyed ship is taken once it is hidden in the hangar.
+        if (player.PlayerBody.IsDestroyed ? !player.PlayerPivot.IsHidden : (!player.PlayerPivot.IsReady || !player.IsInGame)) return false; 
         else StartCoroutine(PerformOperationCoroutine(playerNumber, operation, callback)); return true;
     }
 

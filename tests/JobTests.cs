@@ -93,6 +93,7 @@ public class JobTests : GameTest
     {
         var vertex = Object.FindObjectsOfType<ParticleSystem>().Single(p => p.name == "Vertex");
         Assert.True(vertex.IsAlive());
+        Assert.Equal("1", Scene.WaveText.text);
         Assert.True(WaitFor(() => Spawners.Length == 1, 4));
         Assert.Equal(10, Spawners[0].transform.position.y, 1);
         var spawner = ArrivedSpawner();
@@ -103,7 +104,7 @@ public class JobTests : GameTest
         {
             Assert.True(WaitFor(() => Spawners.Length == wave + 1, 8));
             foreach (var s in Spawners) s.DealDamage(1000);
-            Assert.Equal(wave + 1, Scene.Waves.CurrentWave);
+            Assert.Equal((wave + 2).ToString(), Scene.WaveText.text);
             Run("wait 0");
         }
         Run("wait 8");
@@ -120,8 +121,7 @@ public class JobTests : GameTest
         Run("wait 3");
         var at = enemy.transform.position;
         Assert.InRange(at.magnitude, 3.9f, 6.2f);
-        var gun = enemy.GetComponentInChildren<BulletSpawner>().transform;
-        Near(Program.Angle(-at), Program.Angle(gun.up), 2);
+        Near(Program.Angle(-at), Program.Angle(enemy.transform.up), 2);
         Run("wait 1");
         Assert.InRange(System.Math.Abs(Program.Angle(at) - Program.Angle(enemy.transform.position)), 0.2f, 20);
         Assert.True(WaitFor(() => Scene.Master.Body.HitPoints < 400, 5));
@@ -217,8 +217,13 @@ public class JobTests : GameTest
         Assert.Equal(100, master.CurrentMana);
         var buff = 1 + quality[2].transform.localScale.x;
         Assert.All(master.GetComponentsInChildren<MiniPlayerAttack>(), a => Assert.Equal(buff, a.DamageMultiplier, 4));
+        Launch(1);
+        Run("axis P1Shot 1 0");
+        Assert.Equal(buff, Object.FindObjectsOfType<BulletExplosive>().Single().BulletDamageMultiplier, 4);
         Run("wait 10");
         Assert.All(master.GetComponentsInChildren<MiniPlayerAttack>(), a => Assert.Equal(1, a.DamageMultiplier, 4));
+        Run("axis P1Shot 1 0");
+        Assert.Equal(1, Object.FindObjectsOfType<BulletExplosive>().Single().BulletDamageMultiplier, 4);
     }
 
     [Fact]

@@ -42,16 +42,24 @@ public class MendTests : GameTest
     }
 
     [Fact]
-    public void HealOnADestroyedTurretLeavesTheKeysWorking()
+    public void HealRepairsADestroyedTurretFromTheHangarAndSendsItOut()
     {
         Launch(1);
         Turret(1).PlayerBody.DealDamage(1000);
         Run("wait 1.1");
         Run("click P1");
         Run("click P1Heal");
-        Assert.False(Manager.IsOperationOngoing);
-        Assert.Equal(PlayerState.ReadyForGame, Turret(1).State);
-        Launch(2);
-        Assert.True(Turret(2).IsInGame);
+        Assert.Equal(PlayerState.Repairing, Turret(1).State);
+        WaitCalm(5);
+        Assert.InRange(Turret(1).PlayerBody.HitPoints, 20, 60);
+        Assert.True(Turret(1).PlayerPivot.IsHidden);
+        WaitCalm(14);
+        Assert.Equal(100, Turret(1).PlayerBody.HitPoints);
+        Assert.True(Turret(1).IsInGame);
+        Assert.Equal(PlayerState.ReadyForGame, Data(1).State);
+        Run("click P1");
+        Assert.True(Scene.Upgrades[0].gameObject.activeSelf);
+        Launch(1);
+        Assert.True(Turret(1).PlayerPivot.IsHidden);
     }
 }
