@@ -3,7 +3,7 @@ using UnityEngine;
 public class BulletFormation : MonoBehaviour
 {
     /// <summary>
-    /// BulletSpawner children read these in their Start and multiply them in.
+    /// BulletSpawner children read these before each shot and multiply them in.
     /// </summary>
     public float BulletSpeedMultiplier = 1;
     public float DamageMultiplier = 1;

@@ -14,6 +14,8 @@ public class BulletSpawner : MonoBehaviour
 
     private ShootAnimation shootAnimation;
     private ParticleSystem particles;
+    private AttackComponent component;
+    private BulletFormation bulletFormation;
 
     // Start is called before the first frame update
     void Start()
@@ -21,7 +23,8 @@ public class BulletSpawner : MonoBehaviour
         ObjectUtils.CheckIfNull(Bullet, "bullet", this);
         shootAnimation = GetComponentInChildren<ShootAnimation>();
         particles = GetComponentInChildren<ParticleSystem>();
-        UpdateMultipliers();
+        component = GetComponentInParent<AttackComponent>();
+        bulletFormation = GetComponentInParent<BulletFormation>();
     }
 
     private void UpdateMultipliers()
@@ -29,8 +32,6 @@ public class BulletSpawner : MonoBehaviour
         // Multipliers are read again before each shot, from 1, so changes on the parents such as a
         // damage buff reach the next bullet.
         bulletSpeedMultiplier = damageMultiplier = reloadSpeedMultiplier = 1;
-        var component = GetComponentInParent<AttackComponent>();
-        var bulletFormation = GetComponentInParent<BulletFormation>();
 
         if (component != null)
         {
