@@ -404,4 +404,34 @@ public class JobTests : GameTest
         Assert.Equal(before.Item2.y + 3, Scene.Asteroid.position.y, 3);
         Assert.Equal(before.Item3.y + 1, Scene.Mover.position.y, 3);
     }
+
+    [Fact]
+    public void J21_SpecialSpendsManaOnceOnATimedDamageBuffForThatTurret()
+    {
+        var master = Scene.Master;
+        var attack = Turret(1).GetComponent<MiniPlayerAttack>();
+        float Shot()
+        {
+            var before = Object.FindObjectsOfType<BulletExplosive>();
+            Run("axis P1Shot 1 0");
+            return Object.FindObjectsOfType<BulletExplosive>().Except(before).Single().BulletDamageMultiplier;
+        }
+        Launch(1);
+        Run("axis P1Special 1 0.5");
+        Assert.Equal(80, master.CurrentMana);
+        Assert.Equal(80, Scene.ManaSlider.value);
+        Assert.Equal(2, Shot(), 4);
+        Assert.Equal(1, Turret(2).GetComponent<MiniPlayerAttack>().DamageMultiplier, 4);
+        Run("axis P1Special 1 1");
+        Assert.Equal(80, master.CurrentMana);
+        WaitCalm(4);
+        Assert.Equal(1, Shot(), 4);
+        Run("axis P1Special 1 0");
+        Assert.Equal(60, master.CurrentMana);
+        WaitCalm(5.1f);
+        master.AddMana(-41);
+        Run("axis P1Special 1 0");
+        Assert.Equal(19, master.CurrentMana);
+        Assert.Equal(1, attack.DamageMultiplier, 4);
+    }
 }
