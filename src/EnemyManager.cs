@@ -71,7 +71,8 @@ public class EnemyManager : MonoBehaviour
         // throws.
         var spawnerCountMultiplier = System.Math.Max(0,nextWaveIndex / WavesForSpawnerCountIncrease);
 
-        
+        // Counted before any is created, so spawners that die early can't end the wave.
+        aliveSpawners += current.EnemySpawners + spawnerCountMultiplier;
         StartCoroutine(SpawnCoroutine(current.EnemySpawners + spawnerCountMultiplier, current, waveSpawnMultiplier));
     }
 
@@ -131,7 +132,6 @@ public class EnemyManager : MonoBehaviour
         // Registering before the fly-in means a spawner killed mid-flight still counts toward the
         // wave end.
         spawnerBody.Death += OnSpawnerDeath;
-        aliveSpawners++;
 
         var startTime = Time.time;
         // Flight takes 2 to 2.5 seconds.
@@ -163,8 +163,6 @@ public class EnemyManager : MonoBehaviour
     private void OnSpawnerDeath(BodyComponent sender)
     {
         aliveSpawners--;
-        // Can be hit before all spawners of a wave are created if the early ones die first, which
-        // starts the next wave early.
         if (aliveSpawners == 0)
         {
             ChangeWave(currentWave + 1);

@@ -56,8 +56,9 @@ public class EnemySpawner : MonoBehaviour
 
     private void CalculateNextSpawnDelay()
     {
-        // This is the fraction of health lost: 0 at full health, 1 when dead.
-        var healthPercentage = 1 - (float)body.HitPoints / body.MaxHitPoints;
+        // This is the fraction of health lost: 0 at full health, 1 when dead. A body that has not
+        // started yet has no maximum and counts as full.
+        var healthPercentage = body.MaxHitPoints > 0 ? 1 - (float)body.HitPoints / body.MaxHitPoints : 0;
         // At half health with multiplier 2 the delay is scaled by 1.5.
         var speedDeclineMultiplier = Mathf.Lerp(1, DamagedSpawningSpeedMultiplier, healthPercentage);
         var deltaTime = SpawningDelay * spawnDelayMultiplier * speedDeclineMultiplier;

@@ -87,9 +87,9 @@ public class MiniPlayersManager : MonoBehaviour, IGUIPlayersOperations, IGUIPlay
 
         for (int i = 0; i < PlayerCount; i++)
         {
-            // Key "1" toggles player 0, "2" toggles player 1, and so on. A destroyed ship ignores
-            // its key.
-            if (Input.GetKeyDown((i + 1).ToString()) && !players[i].PlayerBody.IsDestroyed)
+            // Key "1" toggles player 0, "2" toggles player 1, and so on. An empty slot or a
+            // destroyed ship ignores its key.
+            if (Input.GetKeyDown((i + 1).ToString()) && players[i] != null && !players[i].PlayerBody.IsDestroyed)
             {
                 if (players[i] != null && players[i].IsInGame)
                 {
@@ -215,7 +215,7 @@ public class MiniPlayersManager : MonoBehaviour, IGUIPlayersOperations, IGUIPlay
         // The cost comes from the old ship's UpgradeCost and is taken after the wait.
         playerBase.CurrentMoney -= player.UpgradeCost;
 
-        Destroy(player);
+        Destroy(player.PlayerPivot.gameObject);
 
         // The array must point at the new ship before this ends, because the hangar looks the
         // player up again to show it.
@@ -304,7 +304,7 @@ public class MiniPlayersManager : MonoBehaviour, IGUIPlayersOperations, IGUIPlay
         newPlayer.IsInGame = true;
         newPlayer.Number = number;
 
-        Destroy(player);
+        Destroy(player.PlayerPivot.gameObject);
 
         players[(int)number] = newPlayer;
     }

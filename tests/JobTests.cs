@@ -102,7 +102,17 @@ public class JobTests : GameTest
 
         for (int wave = 0; wave < 2; wave++)
         {
-            Assert.True(WaitFor(() => Spawners.Length == wave + 1, 8));
+            Assert.True(WaitFor(() => Spawners.Length == 1, 8));
+            Run("wait 0");
+            // The second wave's first spawner dies before its second one comes: the wave goes on.
+            if (wave == 1)
+            {
+                Spawners[0].DealDamage(1000);
+                Run("wait 0");
+                Assert.Equal("2", Scene.WaveText.text);
+                Assert.True(WaitFor(() => Spawners.Length == 1, 2));
+                Run("wait 0");
+            }
             foreach (var s in Spawners) s.DealDamage(1000);
             Assert.Equal((wave + 2).ToString(), Scene.WaveText.text);
             Run("wait 0");
@@ -149,7 +159,7 @@ public class JobTests : GameTest
         Assert.Equal(22, enemy.HitPoints);
         Assert.Empty(Object.FindObjectsOfType<BulletExplosive>());
         var effect = Object.FindObjectsOfType<ParticleDeleter>().Single();
-        Assert.True(effect.particleSystem.IsAlive());
+        Assert.True(effect.GetComponent<ParticleSystem>().IsAlive());
         Run("wait 0.6");
         Assert.True(effect == null);
     }
@@ -158,10 +168,12 @@ public class JobTests : GameTest
     public void J8_DeadBodiesAreRemovedAndADeadTurretIsRecalled()
     {
         var spawner = ArrivedSpawner();
-        var toldWhileThere = false;
-        spawner.Death += body => toldWhileThere = body != null;
+        var told = 0;
+        spawner.Death += body => told += body != null ? 1 : 0;
         spawner.DealDamage(1000);
-        Assert.True(toldWhileThere);
+        // A second hit on a body already at zero tells no one again.
+        spawner.DealDamage(1000);
+        Assert.Equal(1, told);
         Run("wait 0");
         Assert.True(spawner == null);
 
@@ -242,6 +254,7 @@ public class JobTests : GameTest
         Assert.Equal(150, Turret(1).PlayerBody.MaxHitPoints);
         Assert.True(Turret(1).IsInGame);
         Assert.Equal(10, Scene.Master.CurrentMoney);
+        Assert.Equal(4, Object.FindObjectsOfType<MiniPlayerPivot>().Length);
         Run("click P1");
         Assert.False(Scene.Upgrades[0].UpgradeButton.interactable);
     }
@@ -279,6 +292,7 @@ public class JobTests : GameTest
         Assert.Equal(MiniPlayerType.FastDps, Turret(1).Type);
         Assert.True(Turret(1).IsInGame);
         Assert.Equal(60, Scene.Master.CurrentMoney);
+        Assert.Equal(4, Object.FindObjectsOfType<MiniPlayerPivot>().Length);
         // Reload 0.28 s at the ship's 0.5 multiplier: a shot every 9 frames.
         Run("axis P1Shot 1 1");
         Assert.Equal(7, Turret(1).GetComponentInChildren<Animator>().triggersSet);

@@ -95,7 +95,6 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
-        public ParticleSystem particleSystem => GetComponent<ParticleSystem>();
 
         /// <summary>Called when the component's object becomes active in the hierarchy.</summary>
         internal virtual void Activated() { }
