@@ -71,13 +71,14 @@ public class EnemyManager : MonoBehaviour
         // throws.
         var spawnerCountMultiplier = System.Math.Max(0,nextWaveIndex / WavesForSpawnerCountIncrease);
 
-        // Counted before any is created, so spawners that die early can't end the wave.
-        aliveSpawners += current.EnemySpawners + spawnerCountMultiplier;
+        
         StartCoroutine(SpawnCoroutine(current.EnemySpawners + spawnerCountMultiplier, current, waveSpawnMultiplier));
     }
 
     private IEnumerator SpawnCoroutine(int spawners, Wave waveData, float spawnDelayMultiplier)
     {
+        // Counted before any is created, so spawners that die early can't end the wave.
+        aliveSpawners += spawners;
         // The player is locked while the vertex effect plays and spawners arrive.
         PlayerMove.IsDeactivated = true;
         ShowWaveNumber(CurrentWave);

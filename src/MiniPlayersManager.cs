@@ -91,7 +91,7 @@ public class MiniPlayersManager : MonoBehaviour, IGUIPlayersOperations, IGUIPlay
             // destroyed ship ignores its key.
             if (Input.GetKeyDown((i + 1).ToString()) && players[i] != null && !players[i].PlayerBody.IsDestroyed)
             {
-                if (players[i] != null && players[i].IsInGame)
+                if (players[i].IsInGame)
                 {
                     hangar.DeactivatePlayer((PlayerNumber)i);
                 }
