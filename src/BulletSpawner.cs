@@ -68,7 +68,7 @@ public class BulletSpawner : MonoBehaviour
             return;
         }
 
-        var bullet = Instantiate(Bullet, transform.position, transform.rotation) as BulletBase;
+        var bullet = Instantiate(Bullet, transform.position, transform.rotation);
         // Bullets are re-parented so they stay behind when the shooter is destroyed.
         bullet.transform.parent = EnemiesContainer.Instance.transform;
         var shooterBulletMovement = bullet.GetComponent<BulletMovement>();

@@ -123,7 +123,7 @@ public class EnemyManager : MonoBehaviour
         // A level above the configured list falls back to the last entry.
         var spawnerType = EnemySpawnersOnLevel[System.Math.Min(EnemySpawnersOnLevel.Count - 1, enemySpawnerLevel)];
         var spawner = spawnerType.Enemies[random.Next(0, spawnerType.Enemies.Count)];
-        var spawnerBase = Instantiate(spawner) as EnemyBase;
+        var spawnerBase = Instantiate(spawner);
         var spawnerObj = spawnerBase.GetComponent<EnemySpawner>();
         var spawnPosition = RandomCircle(SpawnerSpawningRadius);
 

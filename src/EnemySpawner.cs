@@ -72,7 +72,7 @@ public class EnemySpawner : MonoBehaviour
     {
         var type = EnemiesOnLevel[currentLevel];
         var enemy = type.Enemies[random.Next(0, type.Enemies.Count)];
-        var enemyObj = Instantiate(enemy, transform.position, transform.rotation) as EnemyBase;
+        var enemyObj = Instantiate(enemy, transform.position, transform.rotation);
 
         // Enemies share the spawner's parent, so they outlive the spawner.
         enemyObj.transform.parent = transform.parent;

@@ -49,7 +49,7 @@ public class MiniPlayersHangar : MonoBehaviour
 
         for (int i = 0; i < playerCount; i++)
         {
-            var newPlayerGO = (MiniPlayerPivot)Instantiate(StartingPlayerPrefab);
+            var newPlayerGO = Instantiate(StartingPlayerPrefab);
             newPlayerGO.transform.parent = transform;
             // The prefab's local offset and scale are applied after parenting, so they are
             // measured from the hangar.

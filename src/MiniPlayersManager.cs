@@ -148,7 +148,7 @@ public class MiniPlayersManager : MonoBehaviour, IGUIPlayersOperations, IGUIPlay
         var isAlive = !player.PlayerBody.IsDestroyed;
         // All must hold: enough money, a next level, a ship in the game and alive, and no other
         // operation running.
-        return hasEnoughCurrency && canOperateOnPlayer != false && isAlive != false && nextLevelExists != false && !IsOperationOngoing;
+        return hasEnoughCurrency && canOperateOnPlayer && isAlive && nextLevelExists && !IsOperationOngoing;
     }
 
 
@@ -203,7 +203,7 @@ public class MiniPlayersManager : MonoBehaviour, IGUIPlayersOperations, IGUIPlay
 
         yield return new WaitForSeconds(player.UpgradeTime);
 
-        var newPlayerGO = (MiniPlayerPivot)Instantiate(player.NextLevel, playerTransform.position, playerTransform.rotation);
+        var newPlayerGO = Instantiate(player.NextLevel, playerTransform.position, playerTransform.rotation);
         newPlayerGO.transform.parent = transform;
         newPlayerGO.transform.localScale = playerTransform.localScale;
 
@@ -294,7 +294,7 @@ public class MiniPlayersManager : MonoBehaviour, IGUIPlayersOperations, IGUIPlay
 
         yield return new WaitForSeconds(playerType.UpgradeTime);
 
-        var newPlayerGO = (MiniPlayerPivot)Instantiate(PlayerTypes[(int)type], playerTransform.position, playerTransform.rotation);
+        var newPlayerGO = Instantiate(PlayerTypes[(int)type], playerTransform.position, playerTransform.rotation);
         newPlayerGO.transform.parent = transform;
         newPlayerGO.transform.localScale = playerTransform.localScale;
 

@@ -20,7 +20,7 @@ public class ParticlesSpawner : MonoBehaviour {
 
 		// The effect is spawned unparented at this object's pose, so it outlives this object
 		// unless PreserveParent is set.
-		var effect = (ParticleSystem)Instantiate(ParticlePrefab, transform.position, transform.rotation);
+		var effect = Instantiate(ParticlePrefab, transform.position, transform.rotation);
 		if (PreserveParent)
 		{
 			// Reparenting to this object's parent, not to this object, keeps the effect alive when

@@ -59,7 +59,7 @@ public class ZoomCamera : MonoBehaviour {
          if (target != distance)
          {
              float deltaDis = scrollSpeed * Time.deltaTime;
-             bool bigger = (target > distance) ? true : false;
+             bool bigger = target > distance;
              distance -= (target > distance) ? -deltaDis : deltaDis;
              // Snaps to the target when the step overshoots it, so the size never oscillates.
              if ((bigger && target < distance) || (!bigger && target > distance))
