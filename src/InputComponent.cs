@@ -65,8 +65,7 @@ public class InputComponent : MonoBehaviour, IDeactivateable
     /// <returns>Movement speed.</returns>
     public float GetMovementSpeed()
     {
-        float result = Input.GetAxis(ToInputName(moveAxisName));
-        return result;
+        return Input.GetAxis(ToInputName(moveAxisName));
     }
 
     /// <summary>
@@ -77,9 +76,7 @@ public class InputComponent : MonoBehaviour, IDeactivateable
     /// </returns>
     public bool GetActionButtonState()
     {
-        float value = Input.GetAxis(ToInputName(shotAxisName));
-        bool result = value > 0f;
-        return result;
+        return Input.GetAxis(ToInputName(shotAxisName)) > 0f;
     }
 
     /// <summary>
@@ -90,9 +87,7 @@ public class InputComponent : MonoBehaviour, IDeactivateable
     /// </returns>
     public bool GetSpecialButtonState()
     {
-        float value = Input.GetAxis(ToInputName(specialAxisName));
-        bool result = value > 0f;
-        return result;
+        return Input.GetAxis(ToInputName(specialAxisName)) > 0f;
     }
 
     private string ToInputName(string inputName)

@@ -33,8 +33,6 @@ namespace Assets.Scripts.GUI.GameGui
             
 		    var playerOperation = this.guiManager.GetPlayerGUIInterface<IGUIPlayersOperations>();
 		    playerOperation.OperationConditionChanged += playersOperations_OperationConditionChanged;
-
-		    var player = playerOperation.GetPlayerData(this.PlayerNumber);
 	    }
 
 		void playersOperations_OperationConditionChanged(IGUIPlayersOperations obj)

@@ -30,7 +30,6 @@ namespace Assets.Scripts.GUI.GameGui
 			// Queried every frame so button availability follows mana and player state without
 			// events.
 			var playerOperation = this.guiManager.GetPlayerGUIInterface<IGUIPlayersOperations>();
-			var player = playerOperation.GetPlayerData(this.PlayerNumber);
 
 			RefreshState(playerOperation);
 		}
