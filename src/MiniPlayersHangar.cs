@@ -49,15 +49,15 @@ public class MiniPlayersHangar : MonoBehaviour
 
         for (int i = 0; i < playerCount; i++)
         {
-            var newPlayerGO = Instantiate(StartingPlayerPrefab);
-            newPlayerGO.transform.parent = transform;
+            var newPlayerPivot = Instantiate(StartingPlayerPrefab);
+            newPlayerPivot.transform.parent = transform;
             // The prefab's local offset and scale are applied after parenting, so they are
             // measured from the hangar.
-            newPlayerGO.transform.localPosition = StartingPlayerPrefab.transform.localPosition;
-            newPlayerGO.transform.localScale = StartingPlayerPrefab.transform.localScale;
-            newPlayerGO.transform.Rotate(Vector3.forward, angleDifference * i);
+            newPlayerPivot.transform.localPosition = StartingPlayerPrefab.transform.localPosition;
+            newPlayerPivot.transform.localScale = StartingPlayerPrefab.transform.localScale;
+            newPlayerPivot.transform.Rotate(Vector3.forward, angleDifference * i);
 
-            var newPlayer = newPlayerGO.GetComponentInChildren<MiniPlayerBase>();
+            var newPlayer = newPlayerPivot.GetComponentInChildren<MiniPlayerBase>();
             // The loop index becomes the player number, so player i is stored at result[i] and can
             // be looked up by number.
             newPlayer.Number = (PlayerNumber)i;
@@ -65,7 +65,7 @@ public class MiniPlayersHangar : MonoBehaviour
             result[i] = newPlayer;
 
             // A duration of 0 hides the ship at once, so every ship starts out of the game.
-            StartCoroutine(newPlayerGO.Hide(0, null));
+            StartCoroutine(newPlayerPivot.Hide(0, null));
         }
 
         return result;

@@ -185,7 +185,7 @@ public class MiniPlayersManager : MonoBehaviour, IGUIPlayersOperations, IGUIPlay
         var state = GetPlayer(number).State;
         IsOperationOngoing = true;
         GetPlayer(number).State = PlayerState.Upgrading;
-        if (!hangar.PerformOperationOnPlayer(number, UpdateCoroutine(number), (player) => IsOperationOngoing = false))
+        if (!hangar.PerformOperationOnPlayer(number, UpgradeCoroutine(number), (player) => IsOperationOngoing = false))
         {
             GetPlayer(number).State = state;
             IsOperationOngoing = false;
@@ -196,18 +196,18 @@ public class MiniPlayersManager : MonoBehaviour, IGUIPlayersOperations, IGUIPlay
     /// Waits UpgradeTime seconds while the ship is hidden, then puts the next-level prefab in its
     /// place with the same pose.
     /// </summary>
-    IEnumerator UpdateCoroutine(PlayerNumber number)
+    IEnumerator UpgradeCoroutine(PlayerNumber number)
     {
         var player = GetPlayer(number);
         var playerTransform = player.PlayerPivot.transform;
 
         yield return new WaitForSeconds(player.UpgradeTime);
 
-        var newPlayerGO = Instantiate(player.NextLevel, playerTransform.position, playerTransform.rotation);
-        newPlayerGO.transform.parent = transform;
-        newPlayerGO.transform.localScale = playerTransform.localScale;
+        var newPlayerPivot = Instantiate(player.NextLevel, playerTransform.position, playerTransform.rotation);
+        newPlayerPivot.transform.parent = transform;
+        newPlayerPivot.transform.localScale = playerTransform.localScale;
 
-        var newPlayer = newPlayerGO.GetComponentInChildren<MiniPlayerBase>();
+        var newPlayer = newPlayerPivot.GetComponentInChildren<MiniPlayerBase>();
         newPlayer.transform.localPosition = player.transform.localPosition;
         newPlayer.transform.localRotation = player.transform.localRotation;
         newPlayer.IsInGame = true;
@@ -274,7 +274,7 @@ public class MiniPlayersManager : MonoBehaviour, IGUIPlayersOperations, IGUIPlay
         var state = GetPlayer(number).State;
         IsOperationOngoing = true;
         GetPlayer(number).State = PlayerState.ChangingType;
-        if (!hangar.PerformOperationOnPlayer(number, ChangeStateCoroutine(number, type), (player) => IsOperationOngoing = false))
+        if (!hangar.PerformOperationOnPlayer(number, ChangeClassCoroutine(number, type), (player) => IsOperationOngoing = false))
         {
             GetPlayer(number).State = state;
             IsOperationOngoing = false;
@@ -285,7 +285,7 @@ public class MiniPlayersManager : MonoBehaviour, IGUIPlayersOperations, IGUIPlay
     /// This is the same swap as an upgrade, but it waits the target type's UpgradeTime and charges
     /// no money.
     /// </summary>
-    IEnumerator ChangeStateCoroutine(PlayerNumber number, MiniPlayerType type)
+    IEnumerator ChangeClassCoroutine(PlayerNumber number, MiniPlayerType type)
     {
         // PlayerTypes is indexed by MiniPlayerType value, so its order must follow the enum.
         var playerType = PlayerTypes[(int)type].GetComponentInChildren<MiniPlayerBase>();
@@ -294,11 +294,11 @@ public class MiniPlayersManager : MonoBehaviour, IGUIPlayersOperations, IGUIPlay
 
         yield return new WaitForSeconds(playerType.UpgradeTime);
 
-        var newPlayerGO = Instantiate(PlayerTypes[(int)type], playerTransform.position, playerTransform.rotation);
-        newPlayerGO.transform.parent = transform;
-        newPlayerGO.transform.localScale = playerTransform.localScale;
+        var newPlayerPivot = Instantiate(PlayerTypes[(int)type], playerTransform.position, playerTransform.rotation);
+        newPlayerPivot.transform.parent = transform;
+        newPlayerPivot.transform.localScale = playerTransform.localScale;
 
-        var newPlayer = newPlayerGO.GetComponentInChildren<MiniPlayerBase>();
+        var newPlayer = newPlayerPivot.GetComponentInChildren<MiniPlayerBase>();
         newPlayer.transform.localPosition = player.transform.localPosition;
         newPlayer.transform.localRotation = player.transform.localRotation;
         newPlayer.IsInGame = true;
