@@ -17,7 +17,7 @@ public class AudioManager : MonoBehaviour
 
     [SerializeField]
     private List<GameObject> BackgroundSounds = new List<GameObject>();
-    private System.Random r = new System.Random();
+    private System.Random random = new System.Random();
 
     private int currentBgMusic;
 
@@ -62,22 +62,22 @@ public class AudioManager : MonoBehaviour
         // With one track or fewer there is nothing to exclude, so the same list is reused.
         if (BackgroundSounds.Count > 1)
         {
-            var rmBgSounds = new List<GameObject>();
+            var otherBgSounds = new List<GameObject>();
 
             foreach (var i in BackgroundSounds)
             {
                 if (i != BackgroundSounds[currentBgMusic])
                 {
-                    rmBgSounds.Add(i);
+                    otherBgSounds.Add(i);
                 }
             }
 
-            // Here currentBgMusic briefly holds an index into rmBgSounds, not into
+            // Here currentBgMusic briefly holds an index into otherBgSounds, not into
             // BackgroundSounds.
-            InitNewBgMusic(rmBgSounds);
+            InitNewBgMusic(otherBgSounds);
             // Converts that index back into BackgroundSounds; with tracks A, B and C playing B,
-            // choosing rmBgSounds index 1 gives C, index 2.
-            currentBgMusic = BackgroundSounds.IndexOf(rmBgSounds[currentBgMusic]);
+            // choosing otherBgSounds index 1 gives C, index 2.
+            currentBgMusic = BackgroundSounds.IndexOf(otherBgSounds[currentBgMusic]);
         }
         else InitNewBgMusic(BackgroundSounds);
     }
@@ -86,7 +86,7 @@ public class AudioManager : MonoBehaviour
     {
         // Random.Next(count) returns 0 to count-1, and an empty list would fail on the next index
         // lookup.
-        currentBgMusic = r.Next(data.Count);
+        currentBgMusic = random.Next(data.Count);
 
         foreach(var bs in data)
         {

@@ -62,17 +62,17 @@ public class EnemyManager : MonoBehaviour
 
         // Counts how many waves past the last entry we are; with 3 entries, wave 5 gives 5 - 2 =
         // 3.
-        var nextWaveIndex = Mathf.Max(0, wave - waveIndex);
+        var wavesAboveMax = Mathf.Max(0, wave - waveIndex);
         // Compounds per extra wave; with multiplier 0.9 and 3 extra waves the delay factor is
         // 0.729.
-        var waveSpawnMultiplier = Mathf.Pow(AboveMaxWaveSpeedMultiplier, nextWaveIndex);
+        var waveSpawnMultiplier = Mathf.Pow(AboveMaxWaveSpeedMultiplier, wavesAboveMax);
 
         // Integer division adds one spawner every WavesForSpawnerCountIncrease waves; a zero value
         // throws.
-        var spawnerCountMultiplier = System.Math.Max(0,nextWaveIndex / WavesForSpawnerCountIncrease);
+        var spawnerCountIncrease = System.Math.Max(0,wavesAboveMax / WavesForSpawnerCountIncrease);
 
         
-        StartCoroutine(SpawnCoroutine(current.EnemySpawners + spawnerCountMultiplier, current, waveSpawnMultiplier));
+        StartCoroutine(SpawnCoroutine(current.EnemySpawners + spawnerCountIncrease, current, waveSpawnMultiplier));
     }
 
     private IEnumerator SpawnCoroutine(int spawners, Wave waveData, float spawnDelayMultiplier)

@@ -29,9 +29,9 @@ public class EnemyMovement : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Despite its name, this is the enemy's own position, and the player is at the origin.
-        var playerPosition = transform.position;
-        var playerDistance = Vector3.Distance(playerPosition, Vector3.zero);
+        // The player is at the origin, so the enemy's distance from it is its distance from zero.
+        var enemyPosition = transform.position;
+        var playerDistance = Vector3.Distance(enemyPosition, Vector3.zero);
 
         if(playerDistance > MinDistanceFromPlayer)
         {

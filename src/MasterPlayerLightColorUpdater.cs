@@ -15,7 +15,7 @@ public class MasterPlayerLightColorUpdater : MonoBehaviour {
     private void BodyOnOnHealthChanged(IGUIPlayerHealth stat)
     {
         // Health fraction; at 30 of 100 HP the light is 0.7 red, 0.3 green.
-        float point = ((float)stat.HitPoints)/stat.MaxHitPoints;
-        this.renderer.color = new Color(1-point, point, 0);
+        float healthFraction = ((float)stat.HitPoints)/stat.MaxHitPoints;
+        this.renderer.color = new Color(1-healthFraction, healthFraction, 0);
     }
 }

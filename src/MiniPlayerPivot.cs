@@ -34,11 +34,11 @@ public class MiniPlayerPivot : MonoBehaviour
         if (hideDuration > 0) {
             // Constant speed so the travel ends in hideDuration, e.g. 3 units over 1.5 s is 2
             // units per second.
-            var increaseValue = (Distance - hangar.HangarRadius) / hideDuration;
-                var duration = Time.time;
+            var speed = (Distance - hangar.HangarRadius) / hideDuration;
+                var startTime = Time.time;
 
-            while (duration + hideDuration > Time.time) {
-                Distance -= increaseValue * Time.deltaTime;
+            while (startTime + hideDuration > Time.time) {
+                Distance -= speed * Time.deltaTime;
 
                 yield return new WaitForEndOfFrame();
             }
@@ -62,11 +62,11 @@ public class MiniPlayerPivot : MonoBehaviour
             yield break;
 
         if (showDuration > 0) {
-            var increaseValue = (hangar.ShipRadius - Distance) / showDuration;
-            var duration = Time.time;
+            var speed = (hangar.ShipRadius - Distance) / showDuration;
+            var startTime = Time.time;
 
-            while (duration + showDuration > Time.time) {
-                Distance += increaseValue * Time.deltaTime;
+            while (startTime + showDuration > Time.time) {
+                Distance += speed * Time.deltaTime;
 
                 yield return new WaitForEndOfFrame();
             }

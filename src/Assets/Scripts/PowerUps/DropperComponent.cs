@@ -36,10 +36,10 @@ namespace Assets.Scripts.PowerUps
 			// With DropChance 0.3, about three deaths in ten spawn a pickup.
 			if (point <= this.DropChance)
 			{
-				var powerUpPrefab = Instantiate(this.GetRandom(), transform.position, transform.rotation);
+				var powerUp = Instantiate(this.GetRandom(), transform.position, transform.rotation);
 				// Pickups are parented under the enemies container, so EnemiesContainer.Instance
 				// must exist when a drop happens.
-				powerUpPrefab.transform.parent = EnemiesContainer.Instance.transform;
+				powerUp.transform.parent = EnemiesContainer.Instance.transform;
 			}
 		}
 

@@ -15,12 +15,12 @@ namespace Assets.Scripts.GUI.GameGui
             if (guiManager == null)
                 return;
 
-            var playerGuiManager = guiManager.GetPlayerGUIInterface<IGUIPlayerHealth>();
-            playerGuiManager.OnHealthChanged += playerGuiManager_OnHealthChanged;
-            this.UpdateHealth(playerGuiManager);
+            var playerHealth = guiManager.GetPlayerGUIInterface<IGUIPlayerHealth>();
+            playerHealth.OnHealthChanged += playerHealth_OnHealthChanged;
+            this.UpdateHealth(playerHealth);
         }
 
-        private void playerGuiManager_OnHealthChanged(IGUIPlayerHealth obj)
+        private void playerHealth_OnHealthChanged(IGUIPlayerHealth obj)
         {
             this.UpdateHealth(obj);
         }

@@ -15,13 +15,13 @@ namespace Assets.Scripts.GUI.GameGui
             if (guiManager == null)
                 return;
 
-            var playerGuiManager = guiManager.GetPlayerGUIInterface<IGUIPlayerCurrency>();
+            var playerCurrency = guiManager.GetPlayerGUIInterface<IGUIPlayerCurrency>();
             // The currency event fires on money changes too, so the bar also refreshes then.
-            playerGuiManager.OnCurrencyChanged += playerGuiManager_OnCurrencyChanged;
-            this.UpdateMana(playerGuiManager);
+            playerCurrency.OnCurrencyChanged += playerCurrency_OnCurrencyChanged;
+            this.UpdateMana(playerCurrency);
         }
 
-        private void playerGuiManager_OnCurrencyChanged(IGUIPlayerCurrency guiPlayerCurrency)
+        private void playerCurrency_OnCurrencyChanged(IGUIPlayerCurrency guiPlayerCurrency)
         {
             this.UpdateMana(guiPlayerCurrency);
         }

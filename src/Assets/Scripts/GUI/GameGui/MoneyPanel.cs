@@ -16,10 +16,10 @@ namespace Assets.Scripts.GUI.GameGui
             if (guiManager == null)
                 return;
 
-            var playerGuiManager = guiManager.GetPlayerGUIInterface<IGUIPlayerCurrency>();
+            var playerCurrency = guiManager.GetPlayerGUIInterface<IGUIPlayerCurrency>();
             // The event fires on mana changes too; the text is rebuilt each time.
-            playerGuiManager.OnCurrencyChanged += playerGuiManager_OnCurrencyChanged;
-            this.UpdateMoney(playerGuiManager);
+            playerCurrency.OnCurrencyChanged += playerCurrency_OnCurrencyChanged;
+            this.UpdateMoney(playerCurrency);
         }
 
         private void UpdateMoney(IGUIPlayerCurrency playerCurrency)
@@ -27,7 +27,7 @@ namespace Assets.Scripts.GUI.GameGui
             this.MoneyText.text = playerCurrency.CurrentMoney.ToString();
         }
 
-        private void playerGuiManager_OnCurrencyChanged(IGUIPlayerCurrency guiPlayerCurrency)
+        private void playerCurrency_OnCurrencyChanged(IGUIPlayerCurrency guiPlayerCurrency)
         {
             this.UpdateMoney(guiPlayerCurrency);
         }
