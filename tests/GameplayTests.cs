@@ -6,11 +6,11 @@ using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>One test a job of ../shared/JOBS.md, played through the start's scene.</summary>
-public class JobTests : GameTest
+/// <summary>One test for each feature of the game, played through the start's scene.</summary>
+public class GameplayTests : GameTest
 {
     [Fact]
-    public void J1_StartShowsTheMasterWithFourHiddenTurretsAndTheHud()
+    public void StartShowsTheMasterWithFourHiddenTurretsAndTheHud()
     {
         Assert.Equal(Vector3.zero, Scene.Master.transform.position);
         Assert.Equal(4, Object.FindObjectsOfType<MiniPlayerPivot>().Length);
@@ -29,7 +29,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J2_KeySlidesATurretOutAndBackButNotADestroyedOne()
+    public void KeySlidesATurretOutAndBackButNotADestroyedOne()
     {
         Run("key 1");
         Run("wait 0.5");
@@ -50,7 +50,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J3_TurretTurnsAndFiresAlongItsFacingAtItsReloadRate()
+    public void TurretTurnsAndFiresAlongItsFacingAtItsReloadRate()
     {
         Run("axis P2Move 1 0.5");
         Near(90, Program.Angle(Turret(2).transform.up));
@@ -73,7 +73,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J4_MasterFliesOppositeToItsInputOnceTheWaveHasArrived()
+    public void MasterFliesOppositeToItsInputOnceTheWaveHasArrived()
     {
         Run("axis Horizontal 1 1");
         Assert.Equal(Vector3.zero, Scene.Master.Movement.Position);
@@ -89,7 +89,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J5_WavesFollowEachOtherAndGrowPastTheList()
+    public void WavesFollowEachOtherAndGrowPastTheList()
     {
         var vertex = Object.FindObjectsOfType<ParticleSystem>().Single(p => p.name == "Vertex");
         Assert.True(vertex.IsAlive());
@@ -124,7 +124,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J6_EnemiesCloseInFaceTheCentreAndFire()
+    public void EnemiesCloseInFaceTheCentreAndFire()
     {
         Assert.True(WaitFor(() => Enemies.Length > 0, 15));
         var enemy = Enemies[0];
@@ -146,7 +146,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J7_AShellDamagesEveryEnemyInItsBlastAndLeavesAPassingEffect()
+    public void AShellDamagesEveryEnemyInItsBlastAndLeavesAPassingEffect()
     {
         Launch(1);
         var spawner = ArrivedSpawner();
@@ -165,7 +165,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J8_DeadBodiesAreRemovedAndADeadTurretIsRecalled()
+    public void DeadBodiesAreRemovedAndADeadTurretIsRecalled()
     {
         var spawner = ArrivedSpawner();
         var told = 0;
@@ -189,7 +189,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J9_ADyingEnemyDropsAPickupByWeight()
+    public void ADyingEnemyDropsAPickupByWeight()
     {
         Assert.True(WaitFor(() => Enemies.Length > 0, 15));
         var dropper = Enemies[0].GetComponent<DropperComponent>();
@@ -205,7 +205,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J9_PickupsThatTouchTheMasterApplyTheirEffect()
+    public void PickupsThatTouchTheMasterApplyTheirEffect()
     {
         var master = Scene.Master;
         PowerUpBase Drop<T>(float x) where T : PowerUpBase
@@ -239,7 +239,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J10_UpgradeSwapsInTheNextLevelForItsCostAndLocksTheKeys()
+    public void UpgradeSwapsInTheNextLevelForItsCostAndLocksTheKeys()
     {
         Launch(1);
         Run("click P1");
@@ -260,7 +260,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J11_RepairHealsTheTurretInTheHangarAndLeavesItReady()
+    public void RepairHealsTheTurretInTheHangarAndLeavesItReady()
     {
         Launch(1);
         Turret(1).PlayerBody.DealDamage(30);
@@ -280,7 +280,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J12_ChangeClassSwapsInTheChosenTypeForNothing()
+    public void ChangeClassSwapsInTheChosenTypeForNothing()
     {
         Launch(1);
         Run("click P1");
@@ -299,7 +299,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J13_TurretButtonAndPanelsFollowTheManager()
+    public void TurretButtonAndPanelsFollowTheManager()
     {
         var upgrades = Scene.Upgrades[0];
         Assert.Equal(("1", "NotInGame", false), (Scene.Buttons[0].GetComponentInChildren<Text>().text, ButtonOf(1).image.sprite.name, ButtonOf(1).interactable));
@@ -331,7 +331,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J14_PShowsThePauseOverlayAndResumeHidesIt()
+    public void PShowsThePauseOverlayAndResumeHidesIt()
     {
         Assert.Contains("Resume can't be clicked", Run("click Resume"));
         Run("key p");
@@ -341,7 +341,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J15_HudFollowsTheMaster()
+    public void HudFollowsTheMaster()
     {
         Scene.Master.Body.DealDamage(100);
         Scene.Master.AddMana(-40);
@@ -366,7 +366,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J16_GameOverExplodesAndSilencesTheMusicForGood()
+    public void GameOverExplodesAndSilencesTheMusicForGood()
     {
         Scene.Master.Body.DealDamage(1000);
         var explosion = Object.FindObjectsOfType<ParticleSystem>().Single(p => p.name == "GameOverExplosion(Clone)");
@@ -382,7 +382,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J17_ADifferentTrackFollowsTheOneThatEnds()
+    public void ADifferentTrackFollowsTheOneThatEnds()
     {
         var first = Object.FindObjectsOfType<AudioSource>().Single(a => a.isPlaying);
         Assert.True(WaitFor(() => !first.isPlaying, 7));
@@ -390,7 +390,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J18_ScrollZoomsSmoothlyWithinLimits()
+    public void ScrollZoomsSmoothlyWithinLimits()
     {
         Run("scroll 2");
         Assert.Equal(6 - 10 / 60f, Scene.MainCamera.orthographicSize, 4);
@@ -402,14 +402,14 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J19_MenuButtonShowsItsPanelOnly()
+    public void MenuButtonShowsItsPanelOnly()
     {
         Run("click ShowOptions");
         Assert.Equal(new[] { "Options" }, Scene.Menu.Panels.Where(p => p.activeSelf).Select(p => p.name));
     }
 
     [Fact]
-    public void J20_DecorationsMove()
+    public void DecorationsMove()
     {
         var before = (Scene.Planet.rotation, Scene.Asteroid.position, Scene.Mover.position);
         Run("wait 1");
@@ -420,7 +420,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J21_SpecialSpendsManaOnceOnATimedDamageBuffForThatTurret()
+    public void SpecialSpendsManaOnceOnATimedDamageBuffForThatTurret()
     {
         var master = Scene.Master;
         var attack = Turret(1).GetComponent<MiniPlayerAttack>();

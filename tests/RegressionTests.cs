@@ -4,10 +4,10 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// The mends found by following the jobs; J11 and J16 in JobTests also cover the repair's end
-/// state and the game over.
+/// Faults the game once had; the repair and game-over tests in GameplayTests also cover the
+/// repair's end state and the game over.
 /// </summary>
-public class MendTests : GameTest
+public class RegressionTests : GameTest
 {
     [Fact]
     public void EnemyBodiesStartFullSoTheyTakeSeveralHitsAndSpawnersSpawn()
