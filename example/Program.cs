@@ -98,7 +98,7 @@ public static class Program
             $"pause overlay {(Scene.Gui.BeerPauseCanvas.enabled ? "shown" : "hidden")}, hangar rotator {Angle(Scene.Rotator.up):F0}°");
         var track = Scene.Audio.GetComponentsInChildren<AudioSource>().FirstOrDefault(a => a.isPlaying);
         s.AppendLine($"camera size {Scene.MainCamera.orthographicSize:F2}, background offset {Scene.Background.material.GetTextureOffset("_MainTex")}, music {(track == null ? "off" : track.name)}");
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < manager.PlayerCount; i++)
         {
             var number = (PlayerNumber)i;
             var player = manager.GetPlayer(number);
