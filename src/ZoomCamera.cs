@@ -60,7 +60,7 @@ public class ZoomCamera : MonoBehaviour {
          {
              float deltaDis = scrollSpeed * Time.deltaTime;
              bool bigger = target > distance;
-             distance -= (target > distance) ? -deltaDis : deltaDis;
+             distance -= bigger ? -deltaDis : deltaDis;
              // Snaps to the target when the step overshoots it, so the size never oscillates.
              if ((bigger && target < distance) || (!bigger && target > distance))
              {
